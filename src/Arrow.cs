@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class Arrow : MonoBehaviour
+{
+    public int counter;
+    QuestManager Quests;
+    bool temp;
+    // Use this for initialization
+    void Start()
+    {
+        // Finds the first QuestManager in the scene; Quests stays null when none exists.
+        Quests = FindObjectOfType(typeof(QuestManager)) as QuestManager;
+        counter = 0;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class CameraShake : MonoBehaviour
+{
+    public Transform camTransform;
+    public float shakeDuration;
+    Vector3 originalPos;
+    public float shakeAmount= 0.7f;
+    public float decreaseFactor = 1.0f;
+    private void Awake()
+    {
+        if (camTransform == null) print(camTransform.name);
+    }
+
+    void Update()
+    {
+        // Re-read every frame, so each offset starts from last frame's shaken position, not a
+        // fixed rest point.
+        originalPos = camTransform.localPosition;
+        if (shakeDuration > 0)
+        {
+            camTransform.localPosition = originalPos + Random.insideUnitSphere * shakeAmount;
+            // Setting shakeDuration starts a shake; 0.5 with decreaseFactor 2 lasts 0.25 s.
+            shakeDuration -= Time.deltaTime * decreaseFactor;
+        }
+        else
+        {
+            shakeDuration = 0f;
+            camTransform.localPosition = originalPos;
+        }
+    }
+}

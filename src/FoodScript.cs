@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class FoodScript : MonoBehaviour
+{
+	public Animation Eat;
+	// Use this for initialization
+	void Start()
+	{
+		Eat = GetComponent<Animation>();
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+
+	}
+
+	public void OnTriggerEnter(Collider other)
+	{
+		// Reacts only while the saved currentQuest value is 0.
+		if (other.tag=="Player" && PlayerPrefs.GetInt("currentQuest")==0) 
+		{
+			Eat.Play ("Kang|IdleB");
+		}
+	}
+
+}
