@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AIfriendC : MonoBehaviour
+{
+	public Transform master;
+}

@@ -1,0 +1,20 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is static, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts with nothing saved and no key held, and gathers in log what the stand-ins say.
+public abstract class SceneTest
+{
+	protected readonly StringWriter log = new StringWriter();
+
+	protected SceneTest()
+	{
+		Console.SetOut(log);
+		PlayerPrefs.DeleteAll();
+		Input.held.Clear();
+	}
+}
