@@ -17,4 +17,15 @@ public abstract class SceneTest
 		PlayerPrefs.DeleteAll();
 		Input.held.Clear();
 	}
+
+	// Builds a level with a clock of the given seconds, lets its instruction type out and presses Ok.
+	protected static GamePlayUpdated Begin(int lvl, float seconds = 150)
+	{
+		GamePlayUpdated level = Scenes.GamePlay(lvl);
+		GamePlayUpdated.LevelSetting setting = level.levels[lvl - 1].LevelSetting;
+		setting.levelTimeStartRange = setting.levelTimeEndRange = seconds;
+		Scenes.Play(1);
+		level.Ok();
+		return level;
+	}
 }
