@@ -293,6 +293,7 @@ namespace UnityEngine
 			if (!isKinematic) velocity += mode == ForceMode.Impulse ? force : force * Time.fixedDeltaTime;
 		}
 
+		// Nothing spins in the stand-in world.
 		public void AddRelativeTorque(float x, float y, float z) { }
 	}
 

@@ -69,6 +69,8 @@ public class LevelTests : SceneTest
 	public void XpGoalWinsLevel()
 	{
 		GamePlayUpdated level = Win(1);
+		Assert.Same(level.spriteXP, level.imgCount.GetComponent<Image>().sprite);
+		Assert.Equal("100", level.txt_total.text);
 		Assert.Contains("sound LevelUp", log.ToString());
 		Assert.True(level.pnlLevelUp.activeSelf);
 		Assert.InRange(PlayerPrefs.GetInt("TotalScore"), 230, 249);
