@@ -9,14 +9,12 @@ public class CameraShake : MonoBehaviour
     public float decreaseFactor = 1.0f;
     private void Awake()
     {
-        if (camTransform == null) print(camTransform.name);
+        if (camTransform == null) camTransform = transform;
+        originalPos = camTransform.localPosition;
     }
 
     void Update()
     {
-        // Re-read every frame, so each offset starts from last frame's shaken position, not a
-        // fixed rest point.
-        originalPos = camTransform.localPosition;
         if (shakeDuration > 0)
         {
             camTransform.localPosition = originalPos + Random.insideUnitSphere * shakeAmount;

@@ -269,8 +269,7 @@ public class GamePlayUpdated : MonoBehaviour
 
 		// The integer Random.Range excludes its maximum, so the bonus is 30 to 49.
 		int tempScore = _score + _xp + UnityEngine.Random.Range(30, 50);
-		// Saved as the _totalScore loaded in Start plus this result, so a later write replaces
-		// this one instead of adding to it.
+		// Saved as the _totalScore loaded in Start plus this result; ILevelUpRate reads it back.
 		PlayerPrefs.SetInt("TotalScore", tempScore + _totalScore);
 		
 		
@@ -310,8 +309,8 @@ public class GamePlayUpdated : MonoBehaviour
 	
 	IEnumerator ILevelUpRate()
 	{
-		// Replaces the total saved in ILevelUp, since both add to the same _totalScore.
-		int tempScore = _score + UnityEngine.Random.Range(30, 50);
+		// The level's score as ILevelUp saved it, so saving again keeps the same total.
+		int tempScore = PlayerPrefs.GetInt("TotalScore") - _totalScore;
 		PlayerPrefs.SetInt("TotalScore", tempScore + _totalScore);
 
 

@@ -20,8 +20,7 @@ public class HealthBar1 : MonoBehaviour {
   //===========================//
   void Update()
   {
-      // Updates only below max health; once healed to full the bar keeps its last fill.
-      if (GetComponent<StatusC>().health < GetComponent<StatusC>().maxHealth)
+      if (GetComponent<StatusC>().health <= GetComponent<StatusC>().maxHealth)
       {
           _currentHealth = GetComponent<StatusC>().health;
           _healthSlider.fillAmount = Mathf.Lerp(_healthSlider.fillAmount, _currentHealth / _maxHealth, 2.5f * Time.fixedDeltaTime);

@@ -89,14 +89,19 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void RatingPromptOnFourthLevelThenCancelOrRateLevelsUp()
 	{
-		GamePlayUpdated level = Win(4);
+		GamePlayUpdated level = Begin(4);
+		GamePlayUpdated._countEnemies = 2;
+		GamePlayUpdated._xp = 60;
+		Scenes.Play(6);
 		Assert.True(level.pnlLvlUpRate.activeSelf);
 		Assert.False(level.pnlLevelUp.activeSelf);
-		PlayerPrefs.SetInt("TotalScore", 0);
+		string shown = level.txt_LvlUp.text;
+		Assert.InRange(PlayerPrefs.GetInt("TotalScore"), 90, 109);
 		level.CancelRate();
 		Scenes.Play(1);
 		Assert.DoesNotContain("OpenURL", log.ToString());
-		Assert.InRange(PlayerPrefs.GetInt("TotalScore"), 30, 49);
+		Assert.Equal(shown, PlayerPrefs.GetInt("TotalScore").ToString());
+		Assert.Equal(shown, level.txt_LvlUp.text);
 		Assert.True(level.pnlLevelUp.activeSelf);
 		level = Win(4);
 		level.LvlUpRate();

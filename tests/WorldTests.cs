@@ -147,16 +147,18 @@ public class WorldTests : SceneTest
 	{
 		Scenes.GamePlay(1);
 		CameraShake shake = GameObject.Find("Main Camera").GetComponent<CameraShake>();
+		// Without camTransform set in the Inspector, the shake moves its own object.
+		CameraShake unset = new GameObject("Other Camera").AddComponent<CameraShake>();
 		Scenes.Play(0.1f);
-		shake.shakeDuration = 0.5f;
+		shake.shakeDuration = unset.shakeDuration = 0.5f;
 		Scenes.Play(1 / 60f);
 		Assert.NotEqual(new Vector3(0, 0, 0), shake.transform.position);
+		Assert.NotEqual(new Vector3(0, 0, 0), unset.transform.position);
 		Assert.Equal(0.5f - 1 / 60f, shake.shakeDuration, 4);
-		Scenes.Play(0.6f);
+		Scenes.Play(0.7f);
 		Assert.Equal(0, shake.shakeDuration);
-		Vector3 rest = shake.transform.position;
-		Scenes.Play(0.1f);
-		Assert.Equal(rest, shake.transform.position);
+		Assert.Equal(new Vector3(0, 0, 0), shake.transform.position);
+		Assert.Equal(new Vector3(0, 0, 0), unset.transform.position);
 	}
 
 	[Fact]
@@ -193,7 +195,7 @@ public class WorldTests : SceneTest
 	}
 
 	[Fact]
-	public void AllyBarShowsNameAndEasesOnlyBelowFullHealth()
+	public void AllyBarShowsNameAndEasesTowardHealth()
 	{
 		GameObject ally = Scenes.GamePlay(1, quest: 3).players.GetComponent<GamePlay>().Ally[0];
 		Scenes.Play(10);
@@ -201,8 +203,8 @@ public class WorldTests : SceneTest
 		Assert.Equal("Tigress", bar.NameText.text);
 		Assert.Equal(0.6f, bar._healthSlider.fillAmount, 2);
 		ally.GetComponent<StatusC>().health = 100;
-		Scenes.Play(1);
-		Assert.Equal(0.6f, bar._healthSlider.fillAmount, 2);
+		Scenes.Play(3);
+		Assert.Equal(1, bar._healthSlider.fillAmount, 2);
 	}
 
 	[Fact]
