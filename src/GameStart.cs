@@ -37,8 +37,6 @@ public class GameStart : MonoBehaviour {
     {
         // Resets the time scale in case a paused scene left it at zero.
         Time.timeScale = 1f;
-
-        int value = PlayerPrefs.GetInt("TotalScore");
     }
 	
 	// Update is called once per frame
