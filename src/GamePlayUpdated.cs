@@ -324,10 +324,10 @@ public class GamePlayUpdated : MonoBehaviour
 	{
 		Message = s;
 		txt_Ins.text = string.Empty;
-		foreach (char S1 in Message.ToCharArray())
+		foreach (char letter in Message)
 		{
 			GlobalAudioPlayer.audioPlayer.playSFX("Type");
-			txt_Ins.text += S1;
+			txt_Ins.text += letter;
 			// 0.08 s per character: a 50-character instruction takes 4 s before OK appears.
 			yield return new WaitForSeconds(0.08f);
 		}
