@@ -48,10 +48,10 @@ public class GameController : MonoBehaviour
 		playerAnim = Player.GetComponent<PlayerMecanimAnimationC>();
 		Attack = Player.GetComponent<AttackTriggerC>();
 
-		AssignOjects();
+		AssignObjects();
 	}
 
-	void AssignOjects()
+	void AssignObjects()
 	{
 	}
 }
